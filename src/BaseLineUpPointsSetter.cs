@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class BaseLineUpPointsSetter : MonoBehaviour
+{
+    [SerializeField] private CameraMover cameraMover;
+    LineRenderer lineRenderer;
+    private Mesh mesh;
+    private MeshCollider meshCollider;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        lineRenderer = gameObject.GetComponent<LineRenderer>();
+        meshCollider = gameObject.GetComponent<MeshCollider>();
+        cameraMover.OnAnyCameraChange += UpdatePoints;
+        lineRenderer.positionCount = 2;
+        mesh = new Mesh();
+        UpdatePoints();
+    }
+
+    void UpdatePoints()
+    {
+        float size = Camera.main.orthographicSize / 21f;
+        lineRenderer.widthMultiplier = size;
+        var y = cameraMover.GetDeltaVector();
+        var cc = Camera.main.transform.position;
+        cc.z = -0.5f;
+        var p1 = cc - y;
+        var p2 = cc + new Vector3(y.x, -y.y, 0);
+        p1.y = 0.001f+cameraMover.maxY;
+        p2.y = 0.001f+cameraMover.maxY;
+        lineRenderer.SetPosition(0, p1);
+        lineRenderer.SetPosition(1, p2);
+    }
+
+    private void OnDestroy()
+    {
+        cameraMover.OnAnyCameraChange -= UpdatePoints;
+    }
+}
