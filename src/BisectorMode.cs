@@ -27,7 +27,7 @@ internal class BisectorMode : DrawMode
                 {
                     throw new System.NotFiniteNumberException("Прямые не пересекаются");
                 }
-                point = vecs[0];
+                point = vecs[0].y > 0 ? vecs[0] : vecs[vecs.Length - 1];
                 l2 = circle.GetTangentLines(point)[0];
             }
         }
@@ -41,7 +41,7 @@ internal class BisectorMode : DrawMode
             {
                 throw new System.NotFiniteNumberException("Прямые не пересекаются");
             }
-            point = vecs[0];
+            point = vecs[0].y > 0 ? vecs[0] : vecs[vecs.Length - 1];
             l1 = circle.GetTangentLines(point)[0];
         }
         else
@@ -53,7 +53,7 @@ internal class BisectorMode : DrawMode
             {
                 throw new System.NotFiniteNumberException("Прямые не пересекаются");
             }
-            point = vecs[0];
+            point = vecs[0].y > 0 ? vecs[0] : vecs[vecs.Length - 1];
             l1 = c1.GetTangentLines(point)[0];
             l2 = c2.GetTangentLines(point)[0];
         }
@@ -103,7 +103,7 @@ internal class BisectorMode : DrawMode
                 {
                     throw new System.NotFiniteNumberException("Прямые не пересекаются");
                 }
-                point = vecs[0];
+                point = vecs[0].y > 0 ? vecs[0] : vecs[vecs.Length - 1];
                 l2 = circle.GetTangentLines(point)[0];
             }
         }
@@ -117,7 +117,7 @@ internal class BisectorMode : DrawMode
             {
                 throw new System.NotFiniteNumberException("Прямые не пересекаются");
             }
-            point = vecs[0];
+            point = vecs[0].y > 0 ? vecs[0] : vecs[vecs.Length - 1];
             l1 = circle.GetTangentLines(point)[0];
         }
         else
@@ -129,7 +129,7 @@ internal class BisectorMode : DrawMode
             {
                 throw new System.NotFiniteNumberException("Прямые не пересекаются");
             }
-            point = vecs[0];
+            point = vecs[0].y > 0 ? vecs[0] : vecs[vecs.Length - 1];
             l1 = c1.GetTangentLines(point)[0];
             l2 = c2.GetTangentLines(point)[0];
         }

@@ -8,6 +8,11 @@ internal class StandardLineMode : DrawMode
         GetObjectType.line, true, false
         ) { }
 
+    protected StandardLineMode(GetObjectType name) : base (
+        new GetObjectType[] { GetObjectType.point, GetObjectType.point },
+        name, true, false
+        ) { }
+
     public override void Draw(ref Vector[][] parameters, LineRenderer lineRenderer, GameObject gameObject, GetObjectType[] types, ref object[] other)
     {
         DrawerLobachevskiy.DrawLine(parameters[0][0], parameters[1][0], lineRenderer);
