@@ -4,6 +4,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -168,17 +169,8 @@ namespace UnityEngine
         // Unity finds these messages (Awake, Start, Update, LateUpdate, OnDestroy) by name.
         internal void Call(string message)
         {
-            for (var type = GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
-            {
-                var method = type.GetMethod(message, System.Reflection.BindingFlags.Instance |
-                    System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic |
-                    System.Reflection.BindingFlags.DeclaredOnly, Type.EmptyTypes);
-                if (method != null)
-                {
-                    method.Invoke(this, System.Reflection.BindingFlags.DoNotWrapExceptions, null, null, null);
-                    return;
-                }
-            }
+            var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+            GetType().GetMethod(message, flags, Type.EmptyTypes)?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
         }
 
         internal override Component Clone()
