@@ -166,7 +166,9 @@ public static class DrawerLobachevskiy
                 centerPer = Intersector.Intersect(cir.GetTangentLines(result1[0])[0], Line.Base)[0];
             }
             catch {
-                throw new NotFiniteNumberException("Перпендикуляр как всегда ломается");
+                Vector top = new Vector(c.x, c.y * 2);
+                DrawLine(top, c, lineRenderer);
+                return top;
             }
             Circle cir2 = new Circle(centerPer, c);
             Vector result = new Vector(cir2.x, cir2.r);

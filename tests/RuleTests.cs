@@ -126,6 +126,9 @@ public class RuleTests
         Near(826.67, 13.33, DrawerLobachevskiy.DrawPerpendicular(a, b, new Vector(1400, 300), lineRenderer));
         Vector c = new Vector(700, 100), d = new Vector(900, 200);
         Near(500, 316.23, DrawerLobachevskiy.DrawPerpendicular(c, d, DrawerLobachevskiy.MiddlePoint(c, d), lineRenderer));
-        Assert.Throws<NotFiniteNumberException>(() => DrawerLobachevskiy.DrawPerpendicular(a, b, new Vector(800, Math.Sqrt(20000)), lineRenderer));
+        Near(800, 282.84, DrawerLobachevskiy.DrawPerpendicular(a, b, new Vector(800, Math.Sqrt(20000)), lineRenderer));
+        Assert.Equal(2, lineRenderer.positionCount);
+        Assert.Equal(800, lineRenderer.GetPosition(0).x, 0.01);
+        Assert.Equal(800, lineRenderer.GetPosition(1).x, 0.01);
     }
 }
