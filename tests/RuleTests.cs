@@ -118,6 +118,7 @@ public class RuleTests
     [Fact]
     public void PerpendicularToVerticalCurvedAndThroughItsOwnPoint()
     {
+        SceneBuilder.Build();
         var lineRenderer = new GameObject("drawn").AddComponent<LineRenderer>();
         Near(-2.5, 4.33, DrawerLobachevskiy.DrawPerpendicular(new Vector(0, 1), new Vector(0, 2), new Vector(3, 4), lineRenderer));
         Assert.Equal(-5, lineRenderer.GetPosition(lineRenderer.positionCount - 1).x, 0.01);
