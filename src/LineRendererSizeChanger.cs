@@ -30,5 +30,6 @@ public class LineRendererSizeChanger : MonoBehaviour
     private void OnDestroy()
     {
         cameraMover.OnCameraSizeChange -= UpdateWidth;
+        Destroy(mesh);
     }
 }

@@ -63,6 +63,15 @@ namespace UnityEngine
             return clone;
         }
 
+        // Any other object, such as a Mesh, is only marked as gone.
+        public static void Destroy(Object obj)
+        {
+            if (!IsNull(obj))
+            {
+                obj.destroyed = true;
+            }
+        }
+
         // Takes the object, its components and its children out of the scene at once.
         public static void Destroy(GameObject gameObject)
         {

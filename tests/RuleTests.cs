@@ -73,6 +73,10 @@ public class RuleTests
         Assert.True(Container.Contain(arc, new Vector(0, -5)));
         Assert.False(Container.Contain(arc, new Vector(3, 4)));
         Assert.False(Container.Contain(arc, new Vector(0, -4)));
+        // From 270° through 0° to 90°.
+        var wrapped = new Arc(new Vector(0, 0), new Vector(0, -5), new Vector(0, 5));
+        Assert.True(Container.Contain(wrapped, new Vector(5, 0)));
+        Assert.False(Container.Contain(wrapped, new Vector(-5, 0)));
     }
 
     [Fact]

@@ -30,6 +30,10 @@ namespace EvklidFunctions {
             // moved since they were cached.
             a.UpdateRadian();
             double angle = DrawerEvklid.GetRadian(a.Center, b);
+            // rad2 may lie above 2π, so an angle below rad1 is taken once round.
+            if (angle < a.rad1) {
+                angle += System.Math.PI * 2;
+            }
             if (checkCircle) {
                 return Contain((Circle)a, b) && a.rad1 <= angle && angle <= a.rad2;
             }

@@ -71,6 +71,9 @@ namespace EvklidFunctions {
             if (l.a == 0) {
                 double y = -l.c / l.b;
                 double maybex = c.r * c.r - y * y;
+                if (Math.Abs(maybex) < 0.0001f) {
+                    maybex = 0;
+                }
                 if (maybex < 0) {
                     return new Vector[] { };
                 }
