@@ -36,6 +36,7 @@ public class UpdateScriptSupport
         if (gameObject == null || System.Array.Exists(gameObjects, g => g == null))
         {
             GameObject.Destroy(gameObject);
+            Object.Destroy(mesh);
             return false;
         }
 
@@ -52,6 +53,7 @@ public class UpdateScriptSupport
         {
             Debug.Log(e.Message);
             GameObject.Destroy(gameObject);
+            Object.Destroy(mesh);
             return false;
         }
 
