@@ -23,7 +23,7 @@ public static class DrawerLobachevskiy
     {
         Vector center = GetLineCenter(point1, point2);
         point1 -= center;
-        double length = (double)Math.Sqrt(point1.x * point1.x + point1.y * point1.y);
+        double length = Math.Sqrt(point1.x * point1.x + point1.y * point1.y);
         return center - new Vector(length, 0);
     }
 
@@ -33,7 +33,7 @@ public static class DrawerLobachevskiy
             return (point1 + point2) / 2;
         Vector center = GetLineCenter(point1, point2);
         double radius = DrawerEvklid.GetRadius(center, point1, false);
-        double a = (point1.x + point2.x) / (2) - center.x;
+        double a = (point1.x + point2.x) / 2 - center.x;
         
         return new Vector(a + center.x, Math.Sqrt(radius - a * a));
     }
@@ -42,7 +42,7 @@ public static class DrawerLobachevskiy
     {
         Vector center = GetLineCenter(point1, point2);
         point1 -= center;
-        double length = (double)Math.Sqrt(point1.x * point1.x + point1.y * point1.y);
+        double length = Math.Sqrt(point1.x * point1.x + point1.y * point1.y);
         
         return center + new Vector(length, 0);
     }

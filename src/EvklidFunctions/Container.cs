@@ -14,7 +14,7 @@ namespace EvklidFunctions {
         }
 
         public static bool Contain(Section a, Vector b, bool checkLine = true) {
-            if ((checkLine && !Contain((Line)a, b))) {
+            if (checkLine && !Contain((Line)a, b)) {
                 return false;
             }
             // Relies on Section keeping start before finish, by x and then by y when vertical.

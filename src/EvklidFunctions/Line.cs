@@ -43,7 +43,7 @@ namespace EvklidFunctions {
         /// (3, 2) has foot (3, 0) and maps to (3, −2).
         /// </summary>
         public Vector Symmetry(Vector point) {
-            Vector middle = (Intersector.Intersect(GetPerpendicular(point), this))[0];
+            Vector middle = Intersector.Intersect(GetPerpendicular(point), this)[0];
             return new Vector(middle.x * 2 - point.x, middle.y * 2 - point.y);
         }
 
