@@ -33,10 +33,9 @@ internal class BisectorMode : DrawMode
         }
         else if (DrawerLobachevskiy.IsVertical(parameters[1][0], parameters[1][1])) //какая-то кривая, исходит из центра окружности
         {
-            Line l = l2;
             Circle circle = new Circle(
                 DrawerLobachevskiy.GetLineCenter(parameters[0][0], parameters[0][1]), parameters[0][0]);
-            Vector[] vecs = Intersector.Intersect(circle, l);
+            Vector[] vecs = Intersector.Intersect(circle, l2);
             if (vecs.Length == 0)
             {
                 throw new System.NotFiniteNumberException("Прямые не пересекаются");
@@ -109,10 +108,9 @@ internal class BisectorMode : DrawMode
         }
         else if (DrawerLobachevskiy.IsVertical(parameters[1][0], parameters[1][1])) //какая-то кривая, исходит из центра окружности
         {
-            Line l = l2;
             Circle circle = new Circle(
                 DrawerLobachevskiy.GetLineCenter(parameters[0][0], parameters[0][1]), parameters[0][0]);
-            Vector[] vecs = Intersector.Intersect(circle, l);
+            Vector[] vecs = Intersector.Intersect(circle, l2);
             if (vecs.Length == 0)
             {
                 throw new System.NotFiniteNumberException("Прямые не пересекаются");

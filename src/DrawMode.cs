@@ -79,8 +79,7 @@ public class DrawMode : BaseNormalMode
             gameObjects[now] = go;
             var vecs = my.standardPoints;
             types[now] = my.what;
-            var cons = go.GetComponent<Select>();
-            cons?.Do();
+            go.GetComponent<Select>()?.Do();
             if (!canTwice)
             {
                 for (int i = 0; i < now; i++)
