@@ -22,11 +22,11 @@ public class BaseLineDownPointsSetter : MonoBehaviour
     {
         float size = Camera.main.orthographicSize / 21f;
         lineRenderer.widthMultiplier = size;
-        var y = cameraMover.GetDeltaVector();
+        var delta = cameraMover.GetDeltaVector();
         var cc = Camera.main.transform.position;
         cc.z = -0.5f;
-        var p1 = cc - y;
-        var p2 = cc + new Vector3(y.x, -y.y, 0);
+        var p1 = cc - delta;
+        var p2 = cc + new Vector3(delta.x, -delta.y, 0);
         p1.y = 0.001f;
         p2.y = 0.001f;
         lineRenderer.SetPosition(0, p1);

@@ -73,26 +73,26 @@ public static class DrawerEvklid
     public static void DrawArc(EvklidFunctions.Vector center, EvklidFunctions.Vector point1, EvklidFunctions.Vector point2, LineRenderer lineRenderer)
     {
         //Give only normal r!
-        double r_in_degree1 = GetRadian(center, point1);
-        double r_in_degree2 = GetRadian(center, point2);
+        double radian1 = GetRadian(center, point1);
+        double radian2 = GetRadian(center, point2);
         point1 -= center;
         double radius = Math.Sqrt(point1.x * point1.x + point1.y * point1.y);
-        if (r_in_degree2 <= r_in_degree1)
+        if (radian2 <= radian1)
         {
-            r_in_degree2 += 2 * Math.PI;
+            radian2 += 2 * Math.PI;
         }
 
-        int count = (int) ((r_in_degree2 - r_in_degree1) / 0.01f);
+        int count = (int) ((radian2 - radian1) / 0.01f);
         lineRenderer.positionCount = count + 2;
         EvklidFunctions.Vector pos;
         for (int i = 0; i <= count; i++)
         {
-            pos = new EvklidFunctions.Vector(Math.Cos(r_in_degree1), Math.Sin(r_in_degree1)) * radius + center;
+            pos = new EvklidFunctions.Vector(Math.Cos(radian1), Math.Sin(radian1)) * radius + center;
             lineRenderer.SetPosition(i, pos.ToVector3());
-            r_in_degree1 += 0.01f;
+            radian1 += 0.01f;
         }
 
-        pos = new EvklidFunctions.Vector(Math.Cos(r_in_degree2), Math.Sin(r_in_degree2)) * radius + center;
+        pos = new EvklidFunctions.Vector(Math.Cos(radian2), Math.Sin(radian2)) * radius + center;
         lineRenderer.SetPosition(count + 1, pos.ToVector3());
     }
 
