@@ -6,6 +6,6 @@ using System;
 [Flags]
 public enum CanMove {
     yes = 1,
-    @not = 2,
+    not = 2,
     any = 3
 }
