@@ -8,8 +8,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each job run as a user would: the example's scene, a tool picked on the menu, clicks in pixels.
-public class JobTests
+// Run as a user would: the example's scene, a tool picked on the menu, clicks in pixels.
+public class SceneTests
 {
     private static readonly Color Highlight = new Color(1f, 0.5f, 0f), Black = new Color(0, 0, 0);
     private readonly ModeChanger modeChanger = SceneBuilder.Build();
